@@ -1,0 +1,31 @@
+using UnityEngine;
+
+namespace Battlehub.MeshTools
+{
+    /// <summary>
+    /// Pairs a mesh with a matrix. The mesh is shared by reference and the matrix is copied.
+    /// </summary>
+    public class MeshTransform
+    {
+        public Mesh Mesh;
+        public Matrix4x4 Transform;
+
+        public MeshTransform(Mesh mesh, Matrix4x4 transform)
+        {
+            Mesh = mesh;
+            Transform = transform;
+        }
+    }
+
+    public class CombineResult
+    {
+        public GameObject GameObject;
+        public Mesh Mesh;
+
+        public CombineResult(GameObject gameObject, Mesh mesh)
+        {
+            GameObject = gameObject;
+            Mesh = mesh;
+        }
+    }
+}
