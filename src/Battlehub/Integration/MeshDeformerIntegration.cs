@@ -2,6 +2,8 @@ using UnityEngine;
 
 namespace Battlehub.Integration
 {
+    public delegate void IntegrationHandler(IntegrationArgs args);
+
     public class IntegrationArgs
     {
         public GameObject GameObject;

@@ -1,0 +1,5 @@
+public class CheckAmazon {
+	public static bool isAmazon() {
+		return AndroidPlugin.Core.IsAmazon();
+	}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class LevelSelectorCamera2 : MonoBehaviour {
+	public bool isTapingOnUI;
+}

@@ -1,0 +1,7 @@
+public class SceneStructure {
+	/// <summary>
+	/// One world.
+	/// </summary>
+	public class SceneItems {
+	}
+}
