@@ -41,6 +41,7 @@ public class MagmaLoading : MonoBehaviour {
 	}
 
 	private void Start () {
+		DontDestroyOnLoad (gameObject);
 		launchCountIncrement ();
 		StartCoroutine (startFade (true));
 		checkScreenRotation ();

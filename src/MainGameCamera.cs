@@ -48,16 +48,18 @@ public class MainGameCamera : MonoBehaviour
     {
         Debug.Log("Registering finger gesture events from C# script");
         // Handlers are added in OnEnable and removed in OnDisable, so the static events never hold
-        // a disabled camera. OnFingerDragEnd is never registered, so dragFingerIndex is not reset.
+        // a disabled camera.
         FingerGestures.OnFingerTap += FingerGestures_OnFingerTap;
         FingerGestures.OnFingerDragBegin += FingerGestures_OnFingerDragBegin;
         FingerGestures.OnFingerDragMove += FingerGestures_OnFingerDragMove;
+        FingerGestures.OnFingerDragEnd += FingerGestures_OnFingerDragEnd;
     }
     private void OnDisable()
     {
         FingerGestures.OnFingerTap -= FingerGestures_OnFingerTap;
         FingerGestures.OnFingerDragBegin -= FingerGestures_OnFingerDragBegin;
         FingerGestures.OnFingerDragMove -= FingerGestures_OnFingerDragMove;
+        FingerGestures.OnFingerDragEnd -= FingerGestures_OnFingerDragEnd;
     }
     #endregion
 
