@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class GestureRecognizer
 {
-    public enum GestureResetMode { Default, StartOfTouchSequence, EndOfTouchSequence }
+    public enum GestureResetMode { StartOfTouchSequence }
 }
 
 public class FingerGestures : MonoBehaviour
@@ -33,7 +33,7 @@ public class FingerGestures : MonoBehaviour
     float startTime;
 
     // Only one finger is read, so a gesture that needs more never happens. Each press starts a new
-    // touch sequence, where either reset mode resets the gestures.
+    // touch sequence, where the reset mode resets the gestures.
     void Update()
     {
         Vector2 pos = Input.mousePosition;

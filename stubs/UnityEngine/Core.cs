@@ -186,7 +186,7 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         Transform up;
 
-        public Transform parent { get { return up; } set { SetParent(value); } }
+        public Transform parent { get { return up; } }
         public Transform root { get { return up == null ? this : up.root; } }
         public int childCount { get { return children.Count; } }
         public void SetParent(Transform p)
