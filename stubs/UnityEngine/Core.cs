@@ -128,7 +128,6 @@ namespace UnityEngine
             return gameObject.Tree().Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.comps.OfType<T>()).ToArray();
         }
         public void SendMessage(string method, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.SendMessage(method, options); }
-        public void SendMessage(string method, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.SendMessage(method, value, options); }
         public void SendMessageUpwards(string method, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.SendMessageUpwards(method, options); }
 
         internal Component Clone(GameObject go)
