@@ -253,7 +253,8 @@ public class LvSelectUIManager : MonoBehaviour {
 		    case "com.renrivan.game.bbr2.unlockalllevels": {
 				Debug.Log("Unlock all levels");					
 				BBPlayerPref.Instance.allLevelsUnlock.val = true;
-				GameObject.Find ("BtnUnlockLevels").SetActive(false);
+				GameObject btnUnlockLevels = GameObject.Find ("BtnUnlockLevels");
+				if (btnUnlockLevels) btnUnlockLevels.SetActive(false);
 				foreach (var unlocked in Resources.FindObjectsOfTypeAll(typeof(LevelSelectorCube))) {
 					LevelSelectorCube lvc = (LevelSelectorCube)unlocked;
 					if (lvc.name.Contains("(Clone)")) {

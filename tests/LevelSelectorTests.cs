@@ -112,11 +112,12 @@ public class LevelSelectorTests
     }
 
     [Theory]
-    [InlineData(PluginProps.InAppType.InAppBuyed, "")]
-    [InlineData(PluginProps.InAppType.InAppRestored, "purchaseRestored")]
-    public void APaidPurchaseUnlocksEveryLevel(PluginProps.InAppType type, string alert)
+    [InlineData(PluginProps.InAppType.InAppBuyed, "", false)]
+    [InlineData(PluginProps.InAppType.InAppRestored, "purchaseRestored", false)]
+    [InlineData(PluginProps.InAppType.InAppRestored, "purchaseRestored", true)]
+    public void APaidPurchaseUnlocksEveryLevel(PluginProps.InAppType type, string alert, bool unlocked)
     {
-        Selector();
+        Selector(unlocked);
         Host.Go("AlertText").GetComponent<Text>().text = "";
         PluginScript.Instance.StoreTransaction(true, type, Host.Id);
         Assert.Equal(alert == "" ? "" : TextManager.translate[alert], Alert());
