@@ -278,7 +278,7 @@ public class MainGameCamera : MonoBehaviour
         GameObject go;
         //transform.position change over the time so always instantiate current position-1,1
         Vector3 screenPos = Camera.main.ScreenToWorldPoint(new Vector3(transform.position.x + 1, transform.position.y + 1, 0));
-        go = (GameObject)Instantiate(bullet, screenPos, Quaternion.identity);
+        go = Instantiate(bullet, screenPos, Quaternion.identity);
 
         if (FindObjectOfType<BBWorld_TrainWorld>() != null)
         {

@@ -19,7 +19,7 @@ public class SeaCollider : MonoBehaviour {
             if (collider.GetComponent<BBScriptFire>() == null)
                 return;
         }
-		GameObject tmpSplash = (GameObject)Instantiate(splash);    
+		GameObject tmpSplash = Instantiate(splash);    
 		// The splash sits at the collider's x and z but at the sea's height, so it appears on the
 		// water surface.
 		tmpSplash.transform.position = new Vector3(collider.transform.position.x,sea.transform.position.y,collider.transform.position.z);

@@ -18,7 +18,7 @@ public class SeaColliderDeath : MonoBehaviour {
 
 		case "BBEnemyBody"://square1 green
 			RefAudioClip[] CapClip = new RefAudioClip[7];
-			GameObject tmpDeathSplashEnemie = (GameObject)Instantiate(deathSplashEnemie);    
+			GameObject tmpDeathSplashEnemie = Instantiate(deathSplashEnemie);    
 			tmpDeathSplashEnemie.transform.position = new Vector3(collider.transform.position.x,sea.transform.position.y,collider.transform.position.z);
 			
 			// Random.Range with int arguments excludes the upper bound, so this yields 0 to 6, one
