@@ -50,7 +50,7 @@ public class LvSelectUIManager : MonoBehaviour {
 		var trans = UIServ.GetComponentsInChildren<CPanelNix>(true);
 		foreach (var v in trans) {
 			var anim = v.GetComponent<GEAnim>();
-			if (anim && v.isActiveAndEnabled && v.GetComponent<GEAnim>().IsAnimating()) {
+			if (anim && v.isActiveAndEnabled && anim.IsAnimating()) {
 				Debug.Log ("l'animation de " + v.name + " n'est pas terminée");
 				return true;
 			}

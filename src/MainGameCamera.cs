@@ -275,10 +275,9 @@ public class MainGameCamera : MonoBehaviour
         if (SpellBook.Instance != null)
             SpellBook.Instance.LaunchBB((int)TypeOfBBtoLaunch);
 
-        GameObject go;
         //transform.position change over the time so always instantiate current position-1,1
         Vector3 screenPos = Camera.main.ScreenToWorldPoint(new Vector3(transform.position.x + 1, transform.position.y + 1, 0));
-        go = Instantiate(bullet, screenPos, Quaternion.identity);
+        GameObject go = Instantiate(bullet, screenPos, Quaternion.identity);
 
         if (FindObjectOfType<BBWorld_TrainWorld>() != null)
         {
@@ -305,10 +304,7 @@ public class MainGameCamera : MonoBehaviour
         GameObject hit = Common.GetClickedItem(Camera.main);
         if (hit != null) // clic over any gameobject
         {
-            Vector3 hitPt = hit.transform.position;
-            string tag = hit.tag;
-
-            switch (tag)
+            switch (hit.tag)
             {
                 case "BBEnemyBody":
                     hit.SendMessageUpwards("SwitchSourcilFromRayCast", SendMessageOptions.DontRequireReceiver);

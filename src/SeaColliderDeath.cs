@@ -17,7 +17,6 @@ public class SeaColliderDeath : MonoBehaviour {
 		switch(collider.transform.tag){
 
 		case "BBEnemyBody"://square1 green
-			RefAudioClip[] CapClip = new RefAudioClip[7];
 			GameObject tmpDeathSplashEnemie = Instantiate(deathSplashEnemie);    
 			tmpDeathSplashEnemie.transform.position = new Vector3(collider.transform.position.x,sea.transform.position.y,collider.transform.position.z);
 			
@@ -27,45 +26,38 @@ public class SeaColliderDeath : MonoBehaviour {
 			switch (randsound)
 			{
 			case 0 :
-				CapClip[0] = GameManager.Instance.square1;
 				if (BBPlayerPref.Instance.Sound.val)
-                    SoundEventManager.I.PlayMulti(CapClip[0], 0);
+                    SoundEventManager.I.PlayMulti(GameManager.Instance.square1, 0);
 				break;
 				
 			case 1 :
-				CapClip[1] = GameManager.Instance.square2;
 				if (BBPlayerPref.Instance.Sound.val)
-                    SoundEventManager.I.PlayMulti(CapClip[1], 0);
+                    SoundEventManager.I.PlayMulti(GameManager.Instance.square2, 0);
 				break;
 				
 			case 2 :
-				CapClip[2] = GameManager.Instance.square3;
 				if (BBPlayerPref.Instance.Sound.val)
-                    SoundEventManager.I.PlayMulti(CapClip[2], 0);
+                    SoundEventManager.I.PlayMulti(GameManager.Instance.square3, 0);
 				break;
 				
 			case 3 :
-				CapClip[3] = GameManager.Instance.square4;
 				if (BBPlayerPref.Instance.Sound.val)
-                    SoundEventManager.I.PlayMulti(CapClip[3], 0);
+                    SoundEventManager.I.PlayMulti(GameManager.Instance.square4, 0);
 				break;
 				
 			case 4 :
-				CapClip[4] = GameManager.Instance.square5;
 				if (BBPlayerPref.Instance.Sound.val)
-                    SoundEventManager.I.PlayMulti(CapClip[4], 0);
+                    SoundEventManager.I.PlayMulti(GameManager.Instance.square5, 0);
 				break;
 				
 			case 5 :
-				CapClip[5] = GameManager.Instance.square6;
 				if (BBPlayerPref.Instance.Sound.val)
-                    SoundEventManager.I.PlayMulti(CapClip[5], 0);
+                    SoundEventManager.I.PlayMulti(GameManager.Instance.square6, 0);
 				break;
 				
 			case 6 :
-				CapClip[6] = GameManager.Instance.square7;
 				if (BBPlayerPref.Instance.Sound.val)
-                    SoundEventManager.I.PlayMulti(CapClip[6], 0);
+                    SoundEventManager.I.PlayMulti(GameManager.Instance.square7, 0);
 				break;
 			}
 			
