@@ -47,11 +47,11 @@ public class LvSelectUIManager : MonoBehaviour {
     }
     public bool checkPanelAnimating() {
 
-		var trans = UIServ.GetComponentsInChildren<CPanelNix>(true);
-		foreach (var v in trans) {
-			var anim = v.GetComponent<GEAnim>();
-			if (anim && v.isActiveAndEnabled && anim.IsAnimating()) {
-				Debug.Log ("l'animation de " + v.name + " n'est pas terminée");
+		var panels = UIServ.GetComponentsInChildren<CPanelNix>(true);
+		foreach (var panel in panels) {
+			var anim = panel.GetComponent<GEAnim>();
+			if (anim && panel.isActiveAndEnabled && anim.IsAnimating()) {
+				Debug.Log ("l'animation de " + panel.name + " n'est pas terminée");
 				return true;
 			}
 		}		

@@ -58,7 +58,7 @@ public class MagmaLoading : MonoBehaviour {
 
 
 	private void Update () {
-		if (!(asyncOp == null)) {
+		if (asyncOp != null) {
 			if (asyncOp.isDone) {
 				// isDone stays true on every later frame, so this flag starts the fade-out only
 				// once.
