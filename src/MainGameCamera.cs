@@ -89,7 +89,7 @@ public class MainGameCamera : MonoBehaviour
         {
         cameraStartPosition = transform.position; // pour le intro
             // The camera starts offset by (0, 7.5, -15) from its resting spot. Update then walks
-            // back 0.2 of (0, 0.75, -1.5) per frame, so the trip takes 10 frames at normal speed.
+            // back 0.2 of (0, 0.75, -1.5) per frame, so the trip takes 50 frames at normal speed.
             transform.position += new Vector3(0, 0.75f, -1.5f) * 10;
     
             UIserv.ShowPageOver("SkipIntro");
